@@ -4,7 +4,7 @@ public class Destroyer : MonoBehaviour {
 	public static int count;
 
 	// Use this for initialization
-	void start () {
+	void Start () {
 		count = 0;
 		
 	}
