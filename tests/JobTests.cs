@@ -11,9 +11,9 @@ public class JobTests : Play
 	{
 		PlayerPrefs.SetInt("accept", 0);
 		Load("PrivacyPolicy");
-		Do("PrivacyPolicy.Decline");
+		Do("PrivacyPolicy.Decline", "wait 3.9");
 		Assert.True(On("declinePanel"));
-		Do("wait 4");
+		Do("wait 0.1");
 		Assert.False(On("declinePanel"));
 		Do("PrivacyPolicy.PrivacyPolicyLink", "PrivacyPolicy.Accept");
 		Assert.Contains("open https://studio.example/p/privacy-policy.html", Printed);
