@@ -22,6 +22,7 @@ public class CarLights : MonoBehaviour
 	{
 		adBool3 = true;
 		source = GetComponent<AudioSource> ();
+		Bom.material = LightOn;
 		vehicel = GameObject.FindGameObjectWithTag ("Player");
 
 		Heyzap.HeyzapAds.Start ("YOUR_HEYZAP_PUBLISHER_ID", 0);
@@ -40,8 +41,6 @@ public class CarLights : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Bom.material = LightOn;
-
 		// PingPong(Time.time * 2, 1) rises from 0 to 1 in half a second and falls back in the next
 		// half.
 		float intensity = 1f;

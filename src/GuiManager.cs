@@ -35,7 +35,8 @@ public class GuiManager : MonoBehaviour {
 		// This is the six-second window for the opening interstitial. The loading panel hides when
 		// it runs out.
 		timer = 6;
-			adBool = true;
+			adBool = !restart;
+		restart = false;
 		adBool3 = true;
 		//****************AdMob Start***************
 		admob.Admob.Instance().showNativeBannerRelative(new AdSize(360, 80),AdPosition.TOP_CENTER, 0, "ADMOB_NATIVE_GAMEPLAY_ID","gamePlay");
@@ -58,8 +59,8 @@ public class GuiManager : MonoBehaviour {
 	void Update () {
 		timer -= Time.deltaTime;
 				// Shows at most one interstitial, only while the timer is above 0. It is skipped
-				// when Rads is 1 or restart is set, and restart is static, so it stays set in
-				// later loads.
+				// when Rads is 1 or after Restart; restart is static, so it survives the reload
+				// that Restart does, and Start clears it.
 				if (timer > 0 && adBool && PlayerPrefs.GetInt ("Rads") != 1 && !(restart) && admob.Admob.Instance().isInterstitialReady()) {
 						admob.Admob.Instance().showInterstitial();
 						adBool = false;
@@ -153,5 +154,8 @@ public class GuiManager : MonoBehaviour {
 			ad.loadInterstitial ();
 			
 			}
+	}
+	void OnDestroy() {
+		Admob.Instance().interstitialEventHandler-=AdClose;
 	}
 }

@@ -21,9 +21,8 @@ public class LevelFail : MonoBehaviour {
 		StartAppWrapper.loadAd ();
 	}
 	void OnTriggerEnter(Collider col){
-		// This removal runs for any collider that enters, before the tag check.
-		admob.Admob.Instance().removeNativeBanner("gamePlay");
 		if (col.tag == "Player") {
+			admob.Admob.Instance().removeNativeBanner("gamePlay");
             		if (adBool3 && PlayerPrefs.GetInt ("Rads") != 1) {
                 			// Heyzap is tried before Unity Ads here, the opposite order to
                 			// LevelComplete. StartApp is still the fallback.

@@ -109,6 +109,9 @@ public class MainMenu : MonoBehaviour {
 			
 		}
 	}
+	void OnDestroy() {
+		Admob.Instance().interstitialEventHandler-=AdClose;
+	}
 	/// <summary>
 	/// Only a finished video pays: 250 coins becomes 350. Skipped or failed videos pay nothing.
 	/// </summary>

@@ -42,8 +42,7 @@ public class ModeSelection : MonoBehaviour {
 		storepanel.SetActive (true);
 	}
 	public void Back(){
-		// Here "mode1" is placed at MIDDLE_CENTER, while Start places it at TOP_CENTER.
-		admob.Admob.Instance().showNativeBannerRelative(new AdSize(550, 80), AdPosition.MIDDLE_CENTER,0, "ADMOB_NATIVE_BANNER_ID","mode1");
+		admob.Admob.Instance().showNativeBannerRelative(new AdSize(550, 80), AdPosition.TOP_CENTER,0, "ADMOB_NATIVE_BANNER_ID","mode1");
 		admob.Admob.Instance().showNativeBannerRelative(new AdSize(450, 80), AdPosition.BOTTOM_RIGHT,0, "ADMOB_NATIVE_BANNER_ID","mode2");
 		storepanel.SetActive (false);
 	}

@@ -197,6 +197,9 @@ public class JobTests : Play
 		var pulse = Enumerable.Range(0, 60).Select(_ => { Host.Frame(); return light.material.GetColor("_EmissionColor").r; }).ToList();
 		Assert.InRange(pulse.Min(), 0, 0.05f);
 		Assert.InRange(pulse.Max(), 0.95f, 1);
+		var copy = light.material;
+		Host.Frame();
+		Assert.Same(copy, light.material);
 		var player = Player();
 		Do("enter CarLights");
 		Assert.Contains("CarLights sound clip", Printed);

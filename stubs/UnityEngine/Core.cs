@@ -241,8 +241,11 @@ namespace UnityEngine
 			foreach (var b in Live().Where(b => !b.started)) { b.started = true; Call(b, "Start"); }
 		}
 
+		/// <summary>OnDestroy for a live script, then the object is gone.</summary>
 		static void Kill(Object o)
 		{
+			if (o is MonoBehaviour b) Call(b, "OnDestroy");
+			else if (o is GameObject g) foreach (var part in g.components.OfType<MonoBehaviour>().ToList()) Call(part, "OnDestroy");
 			o.destroyed = true;
 			if (o is Component c)
 				c.gameObject.components.Remove(c);

@@ -164,12 +164,32 @@ namespace UnityEngine
 
 		public void SetColor(string name, Color color) { colors[name] = color; }
 		public Color GetColor(string name) { return colors[name]; }
+
+		internal Material Copy()
+		{
+			var copy = new Material { name = name + " (Instance)" };
+			foreach (var c in colors) copy.colors[c.Key] = c.Value;
+			return copy;
+		}
+
 		public override string ToString() { return name + string.Concat(colors.Select(c => " " + c.Key + "=" + c.Value)); }
 	}
 
 	public class Renderer : Component
 	{
-		public Material material;
+		Material assigned;
+		bool own;
+
+		/// <summary>Reading it gives the renderer its own copy of an assigned material, as the engine does.</summary>
+		public Material material
+		{
+			get
+			{
+				if (assigned != null && !own) { assigned = assigned.Copy(); own = true; }
+				return assigned;
+			}
+			set { assigned = value; own = false; }
+		}
 		public bool enabled = true;
 	}
 
