@@ -8,7 +8,7 @@ using admob;
 /// </summary>
 public class CarLights : MonoBehaviour 
 {
-	bool adBool3;
+	bool canShowAd;
 	public Renderer Bom;
 	public Material LightOn;
 	public GameObject vehicel;
@@ -20,7 +20,7 @@ public class CarLights : MonoBehaviour
 
 	void Start()
 	{
-		adBool3 = true;
+		canShowAd = true;
 		source = GetComponent<AudioSource> ();
 		Bom.material = LightOn;
 		vehicel = GameObject.FindGameObjectWithTag ("Player");
@@ -76,25 +76,25 @@ public class CarLights : MonoBehaviour
 
 		// At most one interstitial per trap, none when "Rads" is 1: Heyzap first, then Unity Ads,
 		// else StartApp, each reloading after showing.
-		if (adBool3 && PlayerPrefs.GetInt ("Rads") != 1) 
+		if (canShowAd && PlayerPrefs.GetInt ("Rads") != 1) 
 		{
 			if (Heyzap.HZInterstitialAd.IsAvailable ()) {
 				Heyzap.HZInterstitialAd.Show ();
 				Heyzap.HZInterstitialAd.Fetch ();
-				adBool3 = false;
+				canShowAd = false;
 	
 			} 
 			else if (Advertisement.IsReady ()) 
 			{
 				Advertisement.Show();
-				adBool3 = false;
+				canShowAd = false;
 	
 			} 
 			else  
 			{
 				StartApp.StartAppWrapper.showAd ();
 				StartApp.StartAppWrapper.loadAd ();
-				adBool3 = false;
+				canShowAd = false;
 	
 			}
 		}

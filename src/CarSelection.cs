@@ -10,7 +10,7 @@ public class CarSelection : MonoBehaviour {
 
 	int currentIndex;
 	public Transform cam;
-	int a;
+	int reward;
 	public Text Coins;
 	public Text BuyText;
 
@@ -75,8 +75,8 @@ public class CarSelection : MonoBehaviour {
 		}
 
 		// Buy spends this cached balance from the latest frame.
-		a = PlayerPrefs.GetInt ("Reward");
-		Coins.text = a.ToString ();
+		reward = PlayerPrefs.GetInt ("Reward");
+		Coins.text = reward.ToString ();
 
 	
 	}
@@ -109,18 +109,18 @@ public class CarSelection : MonoBehaviour {
 
 
 		// With 650 coins, buying car 1 leaves 150.
-		if (currentIndex == 1 && a >= 500) 
+		if (currentIndex == 1 && reward >= 500) 
 		{
 			PlayerPrefs.SetInt ("Purchase1", 1);
-			a = a - 500;
-			PlayerPrefs.SetInt ("Reward", a);
+			reward = reward - 500;
+			PlayerPrefs.SetInt ("Reward", reward);
 			Debug.Log (PlayerPrefs.GetInt ("Purchase1"));
 		} 
-		else if (currentIndex == 2 && a >= 800) 
+		else if (currentIndex == 2 && reward >= 800) 
 		{
 			PlayerPrefs.SetInt ("Purchase2", 1);
-			a = a - 800;
-			PlayerPrefs.SetInt ("Reward", a);
+			reward = reward - 800;
+			PlayerPrefs.SetInt ("Reward", reward);
 		}
 	}
 

@@ -5,11 +5,11 @@ public class FireEffect : MonoBehaviour {
 	public GameObject completePanel;
 	public static bool Completed;
 
-	private bool adBool3;
+	private bool canShowAd;
 
 	// Use this for initialization
 	void Start () {
-		adBool3 = true;
+		canShowAd = true;
 		// Static, so it outlives the scene; reset here so a reloaded level starts incomplete.
 		Completed = false;
 		Heyzap.HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID",0);
@@ -66,26 +66,26 @@ public class FireEffect : MonoBehaviour {
 	{
 		// The interstitial shows at most once per object, but each later hit still reopens the
 		// banners and the panel.
-		if(adBool3)
+		if(canShowAd)
 		{
 			if(PlayerPrefs.GetInt("Rads")!=1)
 			{
 				if(Advertisement.IsReady())
 				{
 					Advertisement.Show();
-					adBool3 = false;
+					canShowAd = false;
 				}
 				else if(Heyzap.HZInterstitialAd.IsAvailable())
 			    {
 			        Heyzap.HZInterstitialAd.Show();
 			        Heyzap.HZInterstitialAd.Fetch();
-					adBool3 = false;
+					canShowAd = false;
 			    }
 				else
 				{
 					StartApp.StartAppWrapper.showAd();
 					StartApp.StartAppWrapper.loadAd();
-					adBool3 = false;
+					canShowAd = false;
 				}
 			}
 		

@@ -18,8 +18,8 @@ public class GuiManager : MonoBehaviour {
 	private float timer;
 	public GameObject[] Cars;
 	private int currentIndex;
-		private bool adBool;
-	private bool adBool3;
+		private bool canShowOpeningAd;
+	private bool canShowAd;
 
 	void Awake(){
 		// CarNo reads 0 when unset. It must be a valid index into Cars, or the array access
@@ -35,9 +35,9 @@ public class GuiManager : MonoBehaviour {
 		// This is the six-second window for the opening interstitial. The loading panel hides when
 		// it runs out.
 		timer = 6;
-			adBool = !restart;
+			canShowOpeningAd = !restart;
 		restart = false;
-		adBool3 = true;
+		canShowAd = true;
 		//****************AdMob Start***************
 		admob.Admob.Instance().showNativeBannerRelative(new AdSize(360, 80),AdPosition.TOP_CENTER, 0, "ADMOB_NATIVE_GAMEPLAY_ID","gamePlay");
 		admob.Admob.Instance().initAdmob("admob banner id", "ADMOB_INTERSTITIAL_ID");
@@ -61,17 +61,17 @@ public class GuiManager : MonoBehaviour {
 				// Shows at most one interstitial, only while the timer is above 0. It is skipped
 				// when Rads is 1 or after Restart; restart is static, so it survives the reload
 				// that Restart does, and Start clears it.
-				if (timer > 0 && adBool && PlayerPrefs.GetInt ("Rads") != 1 && !(restart) && admob.Admob.Instance().isInterstitialReady()) {
+				if (timer > 0 && canShowOpeningAd && PlayerPrefs.GetInt ("Rads") != 1 && !(restart) && admob.Admob.Instance().isInterstitialReady()) {
 						admob.Admob.Instance().showInterstitial();
-						adBool = false;
+						canShowOpeningAd = false;
 				}
 				if (timer <= 0) {
 						loading.SetActive (false);
 				}
 		//*****Reward Refresh*******
-		int ad=PlayerPrefs.GetInt ("Reward");
+		int reward=PlayerPrefs.GetInt ("Reward");
 		// The coin label is redrawn every frame from the saved Reward value.
-		Coins.text =ad.ToString ();
+		Coins.text =reward.ToString ();
 
 		
 	}
@@ -84,18 +84,18 @@ public class GuiManager : MonoBehaviour {
 		admob.Admob.Instance().removeNativeBanner("gamePlay");
 
 		//*****Interstitial ***********
-				if (adBool3 && PlayerPrefs.GetInt ("Rads") != 1) {
+				if (canShowAd && PlayerPrefs.GetInt ("Rads") != 1) {
 				if (Advertisement.IsReady()) {
 						Advertisement.Show ();
-						adBool3 = false;
+						canShowAd = false;
 				} else if (HZInterstitialAd.IsAvailable()) {
 						HZInterstitialAd.Show ();
 						HZInterstitialAd.Fetch ();
-						adBool3 = false;
+						canShowAd = false;
 				} else {
 						StartAppWrapper.showAd ();
 						StartAppWrapper.loadAd ();
-						adBool3 = false;
+						canShowAd = false;
 				}
 		}
 		pausePanel.SetActive (true);

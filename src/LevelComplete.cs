@@ -9,13 +9,13 @@ using StartApp;
 /// </summary>
 public class LevelComplete : MonoBehaviour {
 	public GameObject levelCompletePanel;
-	private int a;
+	private int reward;
 	private bool complete;
-	private bool adBool3;
+	private bool canShowAd;
 	void Start () {
 		complete = false;
-		a=0;
-		adBool3 = true;
+		reward=0;
+		canShowAd = true;
 		HeyzapAds.Start("HEYZAP_PUBLISHER_ID", 0);
 		HZInterstitialAd.Fetch();
 		Advertisement.Initialize ("UNITY_ADS_GAME_ID"); 
@@ -67,20 +67,20 @@ public class LevelComplete : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider col){
 		if (col.tag == "Player") {
-            		// Unity Ads is tried first, then Heyzap, else StartApp. adBool3 limits this to
+            		// Unity Ads is tried first, then Heyzap, else StartApp. canShowAd limits this to
             		// one ad per scene.
-            		if (adBool3 && PlayerPrefs.GetInt ("Rads") != 1) {
+            		if (canShowAd && PlayerPrefs.GetInt ("Rads") != 1) {
                 			if (Advertisement.IsReady ()) {
                     				Advertisement.Show ();
-                    				adBool3 = false;
+                    				canShowAd = false;
                 			} else if (HZInterstitialAd.IsAvailable ()) {
                     				HZInterstitialAd.Show ();
                     				HZInterstitialAd.Fetch ();
-                    				adBool3 = false;
+                    				canShowAd = false;
                 			} else {
 					StartAppWrapper.showAd ();
 					StartAppWrapper.loadAd ();
-					adBool3 = false;
+					canShowAd = false;
 			}
 		}
 
@@ -94,9 +94,9 @@ public class LevelComplete : MonoBehaviour {
 			complete = true;
 			// A missing Reward reads as 0, so 120 coins becomes 170. Every player entry pays
 			// again.
-			a=	PlayerPrefs.GetInt ("Reward");
-			a=a+50;
-			PlayerPrefs.SetInt("Reward",a);
+			reward=	PlayerPrefs.GetInt ("Reward");
+			reward=reward+50;
+			PlayerPrefs.SetInt("Reward",reward);
 			// Freezes play behind the completion panel.
 			Time.timeScale=0;
 		}

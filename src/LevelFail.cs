@@ -8,12 +8,12 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class LevelFail : MonoBehaviour {
 	public GameObject levelFailPanel;
-	private bool adBool3;
+	private bool canShowAd;
 
 		
 	// Use this for initialization
 	void Start () {
-		adBool3 = true;
+		canShowAd = true;
 		HeyzapAds.Start("HEYZAP_PUBLISHER_ID", 0);
 		HZInterstitialAd.Fetch();
 		Advertisement.Initialize ("UNITY_ADS_GAME_ID"); 
@@ -23,20 +23,20 @@ public class LevelFail : MonoBehaviour {
 	void OnTriggerEnter(Collider col){
 		if (col.tag == "Player") {
 			admob.Admob.Instance().removeNativeBanner("gamePlay");
-            		if (adBool3 && PlayerPrefs.GetInt ("Rads") != 1) {
+            		if (canShowAd && PlayerPrefs.GetInt ("Rads") != 1) {
                 			// Heyzap is tried before Unity Ads here, the opposite order to
                 			// LevelComplete. StartApp is still the fallback.
                 			if (HZInterstitialAd.IsAvailable ()) {
                     				HZInterstitialAd.Show ();
                     				HZInterstitialAd.Fetch ();
-                    				adBool3 = false;
+                    				canShowAd = false;
                 			} else if (Advertisement.IsReady ()) {
                     				Advertisement.Show ();
-                    				adBool3 = false;
+                    				canShowAd = false;
                 			} else {
 					StartAppWrapper.showAd ();
 					StartAppWrapper.loadAd ();
-					adBool3 = false;
+					canShowAd = false;
 			}
 		}
 			// "fail1" and "fail2" are later removed by name from GuiManager's Restart and

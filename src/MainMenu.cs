@@ -14,14 +14,14 @@ public class MainMenu : MonoBehaviour {
 	public GameObject storePanel;
 	public GameObject quitPanel;
 	private float timer =6;
-	private bool adBool=true;
+	private bool canShowOpeningAd=true;
 	// Use this for initialization
 	void Start () {
 		// Reset because an earlier scene may have left timeScale at 0.
 		Time.timeScale = 1;
 		Loading.SetActive (true);
 		mainPanel.SetActive (false);
-		adBool = true;
+		canShowOpeningAd = true;
 		//****************AdMob Start***************
 		admob.Admob.Instance().showNativeBannerRelative(new AdSize(450, 80), AdPosition.TOP_LEFT,0, "ADMOB_NATIVE_BANNER_ID","main1");
 		admob.Admob.Instance().initAdmob("admob banner id", "ADMOB_INTERSTITIAL_ID");
@@ -49,9 +49,9 @@ public class MainMenu : MonoBehaviour {
 
 
 		// At most one interstitial, only while the timer is above 0, and skipped when Rads is 1.
-		if (timer > 0 && adBool && PlayerPrefs.GetInt ("Rads") != 1 && admob.Admob.Instance().isInterstitialReady()) {
+		if (timer > 0 && canShowOpeningAd && PlayerPrefs.GetInt ("Rads") != 1 && admob.Admob.Instance().isInterstitialReady()) {
 			admob.Admob.Instance().showInterstitial();
-			adBool = false;
+			canShowOpeningAd = false;
 		}
 		// The menu appears when the six seconds run out, or at once when AdClose sets the timer to
 		// -1.
@@ -119,9 +119,9 @@ public class MainMenu : MonoBehaviour {
 		switch (result) {
 		case ShowResult.Finished:
 			Debug.Log ("Ad Finished. Rewarding player...");
-			int num = PlayerPrefs.GetInt ("Reward");
-			num = num + 100;
-			PlayerPrefs.SetInt ("Reward", num);
+			int reward = PlayerPrefs.GetInt ("Reward");
+			reward = reward + 100;
+			PlayerPrefs.SetInt ("Reward", reward);
 
 			break;
 

@@ -12,7 +12,7 @@ public class WheelJoint : MonoBehaviour
 	private float oldVelocity;
 	private float oldMotorForce;
 	private float wheelLocalPositionX;
-	private float TrackPointsLPX;
+	private float trackPointsLocalPositionX;
 
 	public TankController Controller;
 	private TankController _Controller;
@@ -60,7 +60,7 @@ public class WheelJoint : MonoBehaviour
 		if (MotorWheel) StartCoroutine(SetRadius());
 
 		wheelLocalPositionX = Wheel.localPosition.x;
-		TrackPointsLPX = TrackPoints.localPosition.x;
+		trackPointsLocalPositionX = TrackPoints.localPosition.x;
 
 		if (!Upper && Invisible)
 		{
@@ -167,7 +167,7 @@ public class WheelJoint : MonoBehaviour
 				Wheel.localPosition = new Vector3(wheelLocalPositionX, LocalPosition.y, LocalPosition.z);
 				Spring.LookAt(Wheel.position, -transform.forward);
 			}
-			TrackPoints.localPosition = new Vector3(TrackPointsLPX, LocalPosition.y, LocalPosition.z);
+			TrackPoints.localPosition = new Vector3(trackPointsLocalPositionX, LocalPosition.y, LocalPosition.z);
 		}
 
 		if (!Invisible)
