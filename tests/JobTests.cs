@@ -3,11 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test for each job of ../shared/jobs.md, played from its scene.</summary>
+/// <summary>One test for each job of the game, played from its scene.</summary>
 public class JobTests : Play
 {
 	[Fact]
-	public void J1_PrivacyConsent()
+	public void PrivacyConsent()
 	{
 		PlayerPrefs.SetInt("accept", 0);
 		Load("PrivacyPolicy");
@@ -22,7 +22,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J2_MainMenu()
+	public void MainMenu()
 	{
 		PlayerPrefs.SetInt("Reward", 0);
 		Load("MainMenu");
@@ -60,7 +60,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J3_ModeSelection()
+	public void ModeSelection()
 	{
 		PlayerPrefs.SetInt("lTen", 0);
 		Load("ModeSelection");
@@ -80,7 +80,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J4_CarShopAndChoice()
+	public void CarShopAndChoice()
 	{
 		PlayerPrefs.SetInt("Reward", 650);
 		PlayerPrefs.SetInt("Purchase1", 0);
@@ -105,7 +105,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J5_LevelChoice()
+	public void LevelChoice()
 	{
 		PlayerPrefs.SetInt("lOne", 1);
 		PlayerPrefs.SetInt("lTwo", 0);
@@ -119,7 +119,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J6_TankLevelChoice()
+	public void TankLevelChoice()
 	{
 		PlayerPrefs.SetInt("tank1", 1);
 		PlayerPrefs.SetInt("tank2", 0);
@@ -132,7 +132,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J7_PlayHud()
+	public void PlayHud()
 	{
 		PlayerPrefs.SetInt("CarNo", 2);
 		PlayerPrefs.SetInt("Reward", 5);
@@ -165,7 +165,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J8_LevelComplete()
+	public void LevelComplete()
 	{
 		PlayerPrefs.SetInt("Reward", 120);
 		PlayerPrefs.SetInt("lThree", 0);
@@ -179,7 +179,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J9_LevelFail()
+	public void LevelFail()
 	{
 		Load("Level4");
 		Do("enter LevelFail");
@@ -190,7 +190,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J10_Trap()
+	public void Trap()
 	{
 		Load("Level5");
 		var light = Find("Bom").GetComponent<Renderer>();
@@ -215,7 +215,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J11_TankTarget()
+	public void TankTarget()
 	{
 		PlayerPrefs.SetInt("tank3", 0);
 		Load("Tank3");
@@ -231,7 +231,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J12_DriveControls()
+	public void DriveControls()
 	{
 		Load("Level6");
 		Do("ControlesScript.Forwarding");
@@ -252,7 +252,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J13_CameraSwitch()
+	public void CameraSwitch()
 	{
 		Load("Level7");
 		var cameras = Player().GetComponent<CameraController>().cameras;
@@ -264,7 +264,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J14_FollowCamera()
+	public void FollowCamera()
 	{
 		Load("Level8");
 		var car = Player().transform;
@@ -280,7 +280,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J15_CheckpointArrow()
+	public void CheckpointArrow()
 	{
 		Load("Level9");
 		Do("wait 0.1");
@@ -290,7 +290,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J16_Gate()
+	public void Gate()
 	{
 		Load("Level1");
 		Player().transform.position = new Vector3(0, 0, -5);
@@ -302,7 +302,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J17_MarinePickUp()
+	public void MarinePickUp()
 	{
 		Destroyer.count = 5;
 		Load("Level1");
@@ -313,7 +313,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J18_FiringPosition()
+	public void FiringPosition()
 	{
 		Load("Tank1");
 		Do("enter HandleTank");
@@ -323,7 +323,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J19_TurretGun()
+	public void TurretGun()
 	{
 		Load("Tank1");
 		var line = Find("Shooter").GetComponent<LineRenderer>();
@@ -341,7 +341,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void J20_TankDrive()
+	public void TankDrive()
 	{
 		Load("Tank2");
 		var controller = Player().GetComponent<TankController>();
